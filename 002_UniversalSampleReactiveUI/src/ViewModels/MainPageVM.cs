@@ -49,7 +49,7 @@ namespace UniversalSample.ReactiveUI.ViewModels
 
             // The command is enabled only while a person is selected; the null check inside the
             // subscription still guards execution.
-            RemoveCommand = ReactiveCommand.Create(
+            RemoveCommand = ReactiveCommand.Create<object, object>(p => p,
                 this.WhenAny(vm => vm.SelectedPerson, p => p.Value != null));            
             ((IObservable<object>)RemoveCommand)
                 .Subscribe(obj =>
@@ -64,7 +64,7 @@ namespace UniversalSample.ReactiveUI.ViewModels
             
             // The delay runs asynchronously, so the UI stays responsive; the dialog appears about
             // 3000 ms after the command starts.
-            LongtimeCommand = ReactiveCommand.CreateAsyncTask(async obj => {
+            LongtimeCommand = ReactiveCommand.CreateFromTask<object>(async obj => {
                 await Task.Delay( 3000);
                 var dialog = new MessageDialog("Longtime process complete!");
                 var showOperation = dialog.ShowAsync();
