@@ -11,7 +11,7 @@ using Windows.UI.Xaml.Navigation;
 
 using UniversalSample.ViewModels;
 
-namespace UniversalSample
+namespace UniversalSample.Controls
 {
     public sealed partial class MemoryViewer : UserControl
     {
