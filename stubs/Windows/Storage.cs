@@ -15,19 +15,19 @@ namespace Windows.Storage
 
     public class StorageFile
     {
+        private readonly string _path;
+
         public StorageFile(string path)
         {
-            Path = path;
+            _path = path;
             Properties = new StorageItemContentProperties(path);
         }
-
-        public string Path { get; private set; }
 
         public StorageItemContentProperties Properties { get; private set; }
 
         public Task<Stream> OpenAsync(FileAccessMode accessMode)
         {
-            return Task.FromResult<Stream>(File.OpenRead(Path));
+            return Task.FromResult<Stream>(File.OpenRead(_path));
         }
     }
 
@@ -70,7 +70,6 @@ namespace Windows.Storage.Pickers
 {
     public enum PickerViewMode
     {
-        List,
         Thumbnail
     }
 
@@ -97,7 +96,7 @@ namespace Windows.Storage.Pickers
             var path = folder.Length == 0
                 ? null
                 : Directory.GetFiles(folder)
-                    .Where(p => FileTypeFilter.Contains(System.IO.Path.GetExtension(p), StringComparer.OrdinalIgnoreCase))
+                    .Where(p => FileTypeFilter.Contains(Path.GetExtension(p), StringComparer.OrdinalIgnoreCase))
                     .OrderBy(p => p, StringComparer.Ordinal)
                     .FirstOrDefault();
             // No matching file answers null, as when the user cancels.
