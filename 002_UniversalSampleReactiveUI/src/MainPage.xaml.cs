@@ -38,7 +38,7 @@ namespace UniversalSample.ReactiveUI
 
             // Resolving TestVM here makes the lazy singleton call its factory the first time;
             // later lookups reuse that instance.
-            var parameterizingVM = Locator.Current.GetService<TestVM>();
+            Locator.Current.GetService<TestVM>();
         }
     }
 }

@@ -44,17 +44,10 @@ namespace UniversalSample.Design
 
             // The indices rely on the five Adds above staying in order. Class sizes are 5, 4, 3
             // and 2; the fifth keeps the empty list from the ClassM constructor.
-            var firstClass = list[0];
-            firstClass.People = people;
-
-            var secondClass = list[1];
-            secondClass.People = people.Take(4).ToList();
-
-            var thirdClass = list[2];
-            thirdClass.People = people.Take(3).ToList();
-
-            var fourthClass = list[3];
-            fourthClass.People = people.Take(2).ToList();
+            list[0].People = people;
+            list[1].People = people.Take(4).ToList();
+            list[2].People = people.Take(3).ToList();
+            list[3].People = people.Take(2).ToList();
 
             return list;
         }

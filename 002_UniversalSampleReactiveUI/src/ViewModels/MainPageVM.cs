@@ -67,7 +67,7 @@ namespace UniversalSample.ReactiveUI.ViewModels
             LongtimeCommand = ReactiveCommand.CreateFromTask<object>(async obj => {
                 await Task.Delay( 3000);
                 var dialog = new MessageDialog("Longtime process complete!");
-                var showOperation = dialog.ShowAsync();
+                _ = dialog.ShowAsync();
             });
         }
 
