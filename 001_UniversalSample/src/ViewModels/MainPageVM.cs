@@ -176,16 +176,16 @@ namespace UniversalSample.ViewModels
                         TestText = "FileOpen Start";
                         // A null result means the picker returned no file; nothing else happens
                         // and the status text stays at "FileOpen Start".
-                        var test = await StorageHelper.Instance.PickSingleFileAsync(fp);
+                        var file = await StorageHelper.Instance.PickSingleFileAsync(fp);
 
-                        if (test != null)
+                        if (file != null)
                         {
                             var bitmapImage = new BitmapImage();
-                            using (var stream = await test.OpenAsync(Windows.Storage.FileAccessMode.Read))
+                            using (var stream = await file.OpenAsync(Windows.Storage.FileAccessMode.Read))
                             {
                                 // The image is decoded at its full stored size; a 4000 by 3000
                                 // photo is decoded to 4000 by 3000 pixels.
-                                var imgProp = await test.Properties.GetImagePropertiesAsync();
+                                var imgProp = await file.Properties.GetImagePropertiesAsync();
                                 bitmapImage.DecodePixelHeight = (int)imgProp.Height;
                                 bitmapImage.DecodePixelWidth = (int)imgProp.Width;
                                 await bitmapImage.SetSourceAsync(stream);
